@@ -25,7 +25,7 @@ namespace GeometryMatch.界面
             InitializeComponent();
             this.modelID = modelID;
             this.centerGravity = centerGravity;
-            imageControl1.SoureImage = MatchInterface.HObject2Bitmap(template);
+            imageControl1.SoureImage = Auxiliary.HObject2Bitmap(template);
             imageControl1.ImageZoomDisp();
             HTuple r;
             HTuple c;
@@ -93,7 +93,7 @@ namespace GeometryMatch.界面
         {
             HObject ho_Image;
             HOperatorSet.RotateImage(soureImage,out ho_Image, iF_angleOffset.Value, "bilinear");
-            imageControl1.SoureImage = MatchInterface.HObject2Bitmap(ho_Image);
+            imageControl1.SoureImage = Auxiliary.HObject2Bitmap(ho_Image);
             ho_Image.Dispose();
         }
     }
