@@ -96,7 +96,13 @@ namespace HalconDotNet
         public HRegion(IEnumerable<HRun> runs)
         {
             Runs = new List<HRun>();
-            foreach (var r in runs.Where(r => r.C1 >= r.C0).OrderBy(r => r.Row).ThenBy(r => r.C0))
+            var list = runs.Where(r => r.C1 >= r.C0).ToList();
+            bool sorted = true;
+            for (int i = 1; i < list.Count && sorted; i++)
+            {
+                sorted = list[i - 1].Row < list[i].Row || list[i - 1].Row == list[i].Row && list[i - 1].C0 <= list[i].C0;
+            }
+            foreach (var r in sorted ? list : list.OrderBy(r => r.Row).ThenBy(r => r.C0).ToList())
             {
                 int n = Runs.Count;
                 if (n > 0 && Runs[n - 1].Row == r.Row && r.C0 <= Runs[n - 1].C1 + 1)
@@ -161,6 +167,125 @@ namespace HalconDotNet
         }
 
         public override HIconic Copy() { var r = new HRegion(); r.Runs.AddRange(Runs); return r; }
+
+        /// <summary>Bounding box (inclusive); false for an empty region.</summary>
+        public bool Box(out int row0, out int col0, out int row1, out int col1)
+        {
+            row0 = col0 = row1 = col1 = 0;
+            if (Runs.Count == 0) return false;
+            row0 = Runs[0].Row;
+            row1 = Runs[Runs.Count - 1].Row;
+            col0 = Runs.Min(r => r.C0);
+            col1 = Runs.Max(r => r.C1);
+            return true;
+        }
+
+        public HRegion Union(HRegion b) { return Combine(this, b, (x, y) => x || y); }
+        public HRegion Intersect(HRegion b) { return Combine(this, b, (x, y) => x && y); }
+        public HRegion Subtract(HRegion b) { return Combine(this, b, (x, y) => x && !y); }
+        public HRegion Shift(int dr, int dc) { return new HRegion(Runs.Select(r => new HRun(r.Row + dr, r.C0 + dc, r.C1 + dc))); }
+
+        /// <summary>Set operation row by row: a pixel is in the result where op(in a, in b) holds.</summary>
+        public static HRegion Combine(HRegion a, HRegion b, Func<bool, bool, bool> op)
+        {
+            var res = new List<HRun>();
+            var xs = new List<int>();
+            int i = 0, j = 0, na = a.Runs.Count, nb = b.Runs.Count;
+            while (i < na || j < nb)
+            {
+                int row = Math.Min(i < na ? a.Runs[i].Row : int.MaxValue, j < nb ? b.Runs[j].Row : int.MaxValue);
+                int i1 = i, j1 = j;
+                xs.Clear();
+                for (; i1 < na && a.Runs[i1].Row == row; i1++) { xs.Add(a.Runs[i1].C0); xs.Add(a.Runs[i1].C1 + 1); }
+                for (; j1 < nb && b.Runs[j1].Row == row; j1++) { xs.Add(b.Runs[j1].C0); xs.Add(b.Runs[j1].C1 + 1); }
+                xs.Sort();
+                int ia = i, ib = j;
+                for (int k = 0; k + 1 < xs.Count; k++)
+                {
+                    int x = xs[k];
+                    if (x == xs[k + 1]) continue;
+                    while (ia < i1 && a.Runs[ia].C1 < x) ia++;
+                    while (ib < j1 && b.Runs[ib].C1 < x) ib++;
+                    if (op(ia < i1 && a.Runs[ia].C0 <= x, ib < j1 && b.Runs[ib].C0 <= x)) res.Add(new HRun(row, x, xs[k + 1] - 1));
+                }
+                i = i1;
+                j = j1;
+            }
+            return new HRegion(res);
+        }
+
+        /// <summary>Connected components (8- or 4-neighbourhood), in the order of their first run.</summary>
+        public List<HRegion> Components(bool eight)
+        {
+            int n = Runs.Count, d = eight ? 1 : 0;
+            var parent = Enumerable.Range(0, n).ToArray();
+            Func<int, int> find = x => { while (parent[x] != x) x = parent[x] = parent[parent[x]]; return x; };
+            int prev = 0, prevEnd = 0;
+            for (int k = 0; k < n;)
+            {
+                int e = k;
+                while (e < n && Runs[e].Row == Runs[k].Row) e++;
+                if (prevEnd > prev && Runs[prev].Row == Runs[k].Row - 1)
+                {
+                    int p = prev;
+                    for (int q = k; q < e; q++)
+                    {
+                        while (p < prevEnd && Runs[p].C1 + d < Runs[q].C0) p++;
+                        for (int pp = p; pp < prevEnd && Runs[pp].C0 <= Runs[q].C1 + d; pp++) parent[find(pp)] = find(q);
+                    }
+                }
+                prev = k;
+                prevEnd = e;
+                k = e;
+            }
+            var groups = new Dictionary<int, List<HRun>>();
+            var order = new List<int>();
+            for (int k = 0; k < n; k++)
+            {
+                int root = find(k);
+                if (!groups.ContainsKey(root)) { groups[root] = new List<HRun>(); order.Add(root); }
+                groups[root].Add(Runs[k]);
+            }
+            return order.Select(root => new HRegion(groups[root])).ToList();
+        }
+
+        /// <summary>Minkowski sum with a disc of the given radius, built row by row.</summary>
+        public HRegion DilateCircle(double radius)
+        {
+            if (Runs.Count == 0) return new HRegion();
+            int R = (int)radius, r0 = Runs[0].Row, r1 = Runs[Runs.Count - 1].Row;
+            var start = new int[r1 - r0 + 2];
+            for (int k = 0, row = r0; row <= r1 + 1; row++)
+            {
+                while (k < Runs.Count && Runs[k].Row < row) k++;
+                start[row - r0] = k;
+            }
+            var res = new List<HRun>();
+            var tmp = new List<HRun>();
+            for (int y = r0 - R; y <= r1 + R; y++)
+            {
+                tmp.Clear();
+                for (int dy = -R; dy <= R; dy++)
+                {
+                    int src = y + dy;
+                    if (src < r0 || src > r1) continue;
+                    int w = (int)Math.Sqrt(radius * radius - dy * dy);
+                    for (int k = start[src - r0]; k < start[src - r0 + 1]; k++) tmp.Add(new HRun(y, Runs[k].C0 - w, Runs[k].C1 + w));
+                }
+                tmp.Sort((p, q) => p.C0.CompareTo(q.C0));
+                res.AddRange(new HRegion(tmp).Runs);
+            }
+            return new HRegion(res);
+        }
+
+        /// <summary>Erosion by a disc: the complement (in a frame around the region) dilated and taken away.</summary>
+        public HRegion ErodeCircle(double radius)
+        {
+            int row0, col0, row1, col1, m = (int)radius + 1;
+            if (!Box(out row0, out col0, out row1, out col1)) return new HRegion();
+            var outside = Rectangle(row0 - m, col0 - m, row1 + m, col1 + m).Subtract(this);
+            return Subtract(outside.DilateCircle(radius));
+        }
     }
 
     /// <summary>An 8-bit gray image (row-major) with its domain.</summary>
@@ -188,6 +313,8 @@ namespace HalconDotNet
         {
             if (pin.IsAllocated) pin.Free();
         }
+
+        ~HImage() { Release(); }
     }
 
     /// <summary>An XLD contour: a polyline of subpixel points (rows are Y, columns X).</summary>

@@ -115,7 +115,8 @@ namespace HalconDotNet
         #region 运算
 
         // Element-wise with a one-value tuple broadcast, as HALCON's tuple arithmetic.
-        private static HTuple Combine(HTuple a, HTuple b, Func<long, long, long> intOp, Func<double, double, double> realOp)
+        // With concat (operator +), a string on either side joins the texts, as HALCON does.
+        private static HTuple Combine(HTuple a, HTuple b, Func<long, long, long> intOp, Func<double, double, double> realOp, bool concat = false)
         {
             int n = Math.Max(a.Length, b.Length);
             if (a.Length != n && a.Length != 1 || b.Length != n && b.Length != 1)
@@ -126,7 +127,11 @@ namespace HalconDotNet
             for (int i = 0; i < n; i++)
             {
                 int ia = a.Length == 1 ? 0 : i, ib = b.Length == 1 ? 0 : i;
-                if (intOp != null && a.IsInteger(ia) && b.IsInteger(ib))
+                if (concat && (a.values[ia] is string || b.values[ib] is string))
+                {
+                    r.values.Add(a[ia].S + b[ib].S);
+                }
+                else if (intOp != null && a.IsInteger(ia) && b.IsInteger(ib))
                 {
                     long v = intOp(Convert.ToInt64(a.values[ia]), Convert.ToInt64(b.values[ib]));
                     r.values.Add(v >= int.MinValue && v <= int.MaxValue ? (object)(int)v : v);
@@ -139,7 +144,7 @@ namespace HalconDotNet
             return r;
         }
 
-        public static HTuple operator +(HTuple a, HTuple b) { return Combine(a, b, (x, y) => x + y, (x, y) => x + y); }
+        public static HTuple operator +(HTuple a, HTuple b) { return Combine(a, b, (x, y) => x + y, (x, y) => x + y, true); }
         public static HTuple operator -(HTuple a, HTuple b) { return Combine(a, b, (x, y) => x - y, (x, y) => x - y); }
         public static HTuple operator *(HTuple a, HTuple b) { return Combine(a, b, (x, y) => x * y, (x, y) => x * y); }
         // Division is real, so that halves of integer image sizes keep their fraction.
