@@ -48,6 +48,8 @@ namespace Geometry
         public GeometryMatch(string path, string name, Grab grab)
         {
             InitializeComponent();
+            // 拖动搜索 ROI 后重新匹配
+            imageControl1.ROIchangeEnd = () => inputFigure_UserControlValueChange(null, null);
             this.path = path;
             this.name = name;
             this.grab = grab;

@@ -30,7 +30,8 @@ namespace Geometry.类
 
         public static DialogResult ShowDialogWindow(Form owner, Form f)
         {
-            f.StartPosition = FormStartPosition.CenterParent;
+            // 宿主常以未显示的实例调用（SetModelCenter），此时居中于屏幕
+            f.StartPosition = owner != null && owner.Visible ? FormStartPosition.CenterParent : FormStartPosition.CenterScreen;
             return f.ShowDialog(owner);
         }
 
