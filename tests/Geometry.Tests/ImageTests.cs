@@ -27,10 +27,8 @@ namespace Geometry.Tests
             {
                 for (int y = 0; y < h; y++)
                     for (int x = 0; x < w; x++) bmp.SetPixel(x, y, Color.FromArgb(gray(x, y), gray(x, y), gray(x, y)));
-                bmp.Save(file, ImageFormat.Bmp);
+                return ProductFixture.SaveAndRead(bmp, file);
             }
-            HOperatorSet.ReadImage(out HObject image, file);
-            return image;
         }
 
         [Fact]

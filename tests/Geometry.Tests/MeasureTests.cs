@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using Geometry;
 using Geometry.类;
@@ -29,13 +28,7 @@ namespace Geometry.Tests
                             g.FillEllipse(brush, 100 - d.Radius, 90 - d.Radius, 2 * d.Radius, 2 * d.Radius);
                         }
                     }
-                    string file = Path.Combine(dir, "disc.bmp");
-                    using (var fs = new FileStream(file, FileMode.Create))
-                    {
-                        bmp.Save(fs, ImageFormat.Bmp);
-                    }
-                    HOperatorSet.ReadImage(out HObject image, file);
-                    return image;
+                    return ProductFixture.SaveAndRead(bmp, Path.Combine(dir, "disc.bmp"));
                 }
             }
             finally

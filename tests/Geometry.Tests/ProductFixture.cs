@@ -34,10 +34,16 @@ namespace Geometry.Tests
                     g.FillPolygon(Brushes.White, new[] { new PointF(-60, -40), new PointF(60, -40), new PointF(60, -10), new PointF(0, -10), new PointF(0, 40), new PointF(-60, 40) });
                     g.FillEllipse(Brushes.White, 23, 8, 24, 24);
                 }
-                using (var fs = new FileStream(file, FileMode.Create))
-                {
-                    bmp.Save(fs, ImageFormat.Bmp);
-                }
+                return SaveAndRead(bmp, file);
+            }
+        }
+
+        /// <summary>Saves bmp as .bmp at file (through a FileStream) and reads it.</summary>
+        internal static HObject SaveAndRead(Bitmap bmp, string file)
+        {
+            using (var fs = new FileStream(file, FileMode.Create))
+            {
+                bmp.Save(fs, ImageFormat.Bmp);
             }
             HOperatorSet.ReadImage(out HObject image, file);
             return image;
