@@ -307,6 +307,15 @@ namespace HalconDotNet
 
         public byte this[int row, int col] { get { return Gray[row * Width + col]; } }
 
+        /// <summary>Bilinear gray value at a subpixel position inside the image.</summary>
+        public double Bilinear(double row, double col)
+        {
+            int r0 = Math.Max(0, Math.Min((int)row, Height - 2)), c0 = Math.Max(0, Math.Min((int)col, Width - 2));
+            int r1 = Math.Min(r0 + 1, Height - 1), c1 = Math.Min(c0 + 1, Width - 1);
+            double fr = row - r0, fc = col - c0;
+            return (this[r0, c0] * (1 - fc) + this[r0, c1] * fc) * (1 - fr) + (this[r1, c0] * (1 - fc) + this[r1, c1] * fc) * fr;
+        }
+
         public override HIconic Copy() { return new HImage(Width, Height, (byte[])Gray.Clone(), (HRegion)Domain.Copy()); }
 
         public override void Release()

@@ -204,13 +204,7 @@ namespace HalconDotNet
             {
                 return -1;
             }
-            int r = Math.Min((int)row, img.Height - 2), cc = Math.Min((int)col, img.Width - 2);
-            if (r < 0 || cc < 0)
-            {
-                return img[(int)row, (int)col];
-            }
-            double fr = row - r, fc = col - cc;
-            return (1 - fr) * ((1 - fc) * img[r, cc] + fc * img[r, cc + 1]) + fr * ((1 - fc) * img[r + 1, cc] + fc * img[r + 1, cc + 1]);
+            return img.Bilinear(row, col);
         }
 
         // Derivative of a Gaussian, scaled so that a ramp of slope 1 gives 1.

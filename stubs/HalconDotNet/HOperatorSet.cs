@@ -86,14 +86,7 @@ namespace HalconDotNet
                     double sr = inv[0] * r + inv[1] * c + inv[2], sc = inv[3] * r + inv[4] * c + inv[5];
                     int nr = (int)Math.Floor(sr + 0.5), nc = (int)Math.Floor(sc + 0.5);
                     if (nr < 0 || nc < 0 || nr >= src.Height || nc >= src.Width || !src.Domain.Contains(nr, nc)) continue;
-                    sr = Math.Max(0, Math.Min(src.Height - 1, sr));
-                    sc = Math.Max(0, Math.Min(src.Width - 1, sc));
-                    int r0 = Math.Min((int)sr, src.Height - 2), c0 = Math.Min((int)sc, src.Width - 2);
-                    r0 = Math.Max(r0, 0);
-                    c0 = Math.Max(c0, 0);
-                    int r1 = Math.Min(r0 + 1, src.Height - 1), c1 = Math.Min(c0 + 1, src.Width - 1);
-                    double fr = sr - r0, fc = sc - c0;
-                    double v = (src[r0, c0] * (1 - fc) + src[r0, c1] * fc) * (1 - fr) + (src[r1, c0] * (1 - fc) + src[r1, c1] * fc) * fr;
+                    double v = src.Bilinear(Math.Max(0, Math.Min(src.Height - 1, sr)), Math.Max(0, Math.Min(src.Width - 1, sc)));
                     gray[r * width + c] = (byte)Math.Max(0, Math.Min(255, Math.Round(v)));
                     inside[r * width + c] = true;
                 }
