@@ -53,11 +53,12 @@ namespace Geometry
             this.path = path;
             this.name = name;
             this.grab = grab;
-            // Without a camera, the camera-test button is hidden, because runTest would call
-            // Invoke on a null grab.
+            // Without a camera, the camera-test button and the live-image box are hidden, because
+            // runTest would call Invoke on a null grab.
             if (grab == null)
             {
                 btn_GrabImageTest.Visible = false;
+                cB_realTimeImage.Visible = false;
             }
             if (File.Exists(path + "\\" + name + "GeometryTemplateRegistrationImage.bmp") && File.Exists(path + "\\" + name + "GeometryTemplate.bmp"))
             {
@@ -152,7 +153,7 @@ namespace Geometry
                     double angleOffset = findModel.angleOffest;
                     // Normalizes the stored offset into (-180, 180] terms so it can be subtracted
                     // from match angles in the same range; e.g. an offset of 270 becomes -90.
-                    angleOffset = angleOffset >= 180 ? angleOffset - 360 : angleOffset;
+                    angleOffset = angleOffset > 180 ? angleOffset - 360 : angleOffset;
                     if (ROIToCenter)
                     {
                         //将ROI中心设为图像中心
@@ -175,10 +176,13 @@ namespace Geometry
                             // values above 180 become negative, e.g. 4.71 rad ≈ 270° becomes -90°.
                             float angleTemp = (float)(angle[i].F * 180 / Math.PI);
                             angleTemp = angleTemp > 180 ? angleTemp - 360 : angleTemp;
+                            // 减去偏移角度后同样折回 (-180, 180]
+                            angleTemp -= (float)angleOffset;
+                            angleTemp = angleTemp > 180 ? angleTemp - 360 : (angleTemp <= -180 ? angleTemp + 360 : angleTemp);
                             // Results are stored as (column, row, angle), so X is the column and Y
                             // the row; the angle is relative to the offset set in the model-center
                             // dialog.
-                            resultPoints.Add(new LorvoniaPoint(c[i].F, r[i].F, (float)(angleTemp - angleOffset)));
+                            resultPoints.Add(new LorvoniaPoint(c[i].F, r[i].F, angleTemp));
                         }
                         return true;
                     }
@@ -210,6 +214,7 @@ namespace Geometry
                 try
                 {
                     HOperatorSet.ReadShapeModel(path + "\\" + name + "GeometryModel", out model);
+                    templateImage.Dispose();
                     HOperatorSet.ReadImage(out templateImage, path + "\\" + name + "GeometryTemplate.bmp");
                 }
                 catch
@@ -246,6 +251,7 @@ namespace Geometry
         private void initParms()
         {
             //加载注册图像
+            soureImage.Dispose();
             HOperatorSet.ReadImage(out soureImage, path + "\\" + name + "GeometryTemplateRegistrationImage.bmp");
             // If the read fails, ReadImage throws rather than returning null, so this guard only
             // covers a null output.
@@ -260,6 +266,7 @@ namespace Geometry
             }
 
             //加载模板图像
+            templateImage.Dispose();
             HOperatorSet.ReadImage(out templateImage, path + "\\" + name + "GeometryTemplate.bmp");
             if (templateImage == null)
             {
@@ -362,6 +369,9 @@ namespace Geometry
                 {
                     if (open.ShowDialog() == DialogResult.OK)
                     {
+                        // 先停止实时图像，采集任务不再使用 soureImage
+                        Stop();
+                        cB_realTimeImage.Checked = false;
                         // The previous image is disposed before ReadImage replaces the reference,
                         // so its HALCON memory is released.
                         soureImage.Dispose();
@@ -551,7 +561,7 @@ namespace Geometry
 
         public void StartGrab(bool isGrab)
         {
-            if (isGrab)
+            if (isGrab && grab != null)
             {
                 cB_realTimeImage.Checked = true;
             }

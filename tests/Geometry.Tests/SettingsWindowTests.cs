@@ -4,8 +4,10 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Geometry.类;
+using HalconDotNet;
 using ImageControl.ROI;
 using Xunit;
 
@@ -77,6 +79,18 @@ namespace Geometry.Tests
             var saved = (findModelParameter)Field(reader, "findModel");
             Assert.Equal(320 + dx, saved.FindROI.points[0].X, 2);
             Assert.Equal(240, saved.FindROI.points[0].Y, 2);
+        }
+
+        [Fact]
+        public void StartGrabWithoutACamera_LeavesTheShownImage()
+        {
+            using (var form = new GeometryMatch(folder, "P", null))
+            {
+                form.StartGrab(true);
+                Thread.Sleep(300);
+                form.StartGrab(false);
+                Assert.True(((HObject)Field(form, "soureImage")).IsInitialized());
+            }
         }
     }
 }
