@@ -101,8 +101,9 @@ namespace Geometry
             inputFigure_minSize.Init(10000, 1, 100);
             inputFigure_startAngle.Init(180, -180, 0);
             inputFigure_AngleExtent.Init(360, 0, 360);
-            // The angle step may range from 0 to 2π/32 (about 0.196). The default is 0.05.
-            inputFigure_AngleStep.Init((2 * Math.PI) / 32, 0, 0.05);
+            // The angle step is in degrees (create_shape_model converts it), from 0 to 360/32
+            // (2π/32 rad); the default is 0.05 rad.
+            inputFigure_AngleStep.Init(360.0 / 32, 0, 0.05 * 180 / Math.PI);
             inputFigure_minContrast.Init(255, 0, 5);
             inputFigure_NumLevels.Init(5, 1, 5);
             cB_optimization.Items.Add("auto");
@@ -263,13 +264,11 @@ namespace Geometry
                                 para = 5;
                             }
                             inputFigure_NumLevels.Value = para;
-
-
-                            // The model is built only when auto-setup is accepted. If it is
-                            // declined, no model exists until a parameter changes or a stroke is
-                            // drawn.
-                            this.CreatModel(templateImage, mask);
                         }
+
+                        // The model is built with the auto values, or with the fields as they
+                        // are when auto-setup is declined.
+                        this.CreatModel(templateImage, mask);
 
                         // rcount holds the width and ccount the height. The line starts at the
                         // template centre and runs 100 pixels along X.
@@ -341,6 +340,7 @@ namespace Geometry
                 // Painted strokes in the 8-bit mask bitmap are bright, so 200..255 picks them out
                 // as the region.
                 HOperatorSet.Threshold(be_mask, out HObject region, 200, 255);
+                HObject oldMask = mask;
                 if (isAddRegion)
                 {
                     // In add mode the stroke is merged into the mask.
@@ -352,6 +352,9 @@ namespace Geometry
                     // masked has no effect.
                     HOperatorSet.Difference(mask, region, out mask);
                 }
+                oldMask.Dispose();
+                region.Dispose();
+                be_mask.Dispose();
                 maskPoints.Clear();
                 halconArithmetic.GetRegionPoints(mask, out maskPoints);
                 // The model is rebuilt after each stroke so the shown edges reflect the new mask.
@@ -614,7 +617,8 @@ namespace Geometry
         {
             try
             {
-                soureImage.Dispose();
+                // soureImage is null when the form was opened without an image
+                soureImage?.Dispose();
                 mask.Dispose();
                 templateImage.Dispose();
                 ho_ModelTrans.Dispose();
@@ -660,6 +664,7 @@ namespace Geometry
             }
             catch
             {
+                Auxiliary.PromptMessage("保存失败！", false);
                 return;
             }
         }
