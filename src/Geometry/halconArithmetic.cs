@@ -91,8 +91,8 @@ namespace Geometry
         public static void ROIRectToHalconRect(ROIRect ROI, out HObject region)
         {
             // The HALCON rectangle2 is centred on points[0] with (row, column) = (Y, X), and takes
-            // half-lengths. Example: width 100 and height 40 give half-lengths 50 and 20. The
-            // angle is passed as stored, while CropImage treats ROI.angle as degrees.
+            // half-lengths. Example: width 100 and height 40 give half-lengths 50 and 20. ROI.angle
+            // is in radians, as 创建模板 builds it (ROIArithmetic.angleToRad) and CropImage takes it.
             HOperatorSet.GenRectangle2(out region, ROI.points[0].Y, ROI.points[0].X, ROI.angle, ROI.width / 2, ROI.height / 2);
         }
 
@@ -458,9 +458,9 @@ namespace Geometry
             }
             catch
             {
-                // On failure the input image itself is returned, so disposing outImage also
-                // disposes the caller's image.
-                outImage = inImage;
+                // On failure a copy of the whole input image is returned, so disposing outImage
+                // leaves the caller's image alone.
+                outImage = inImage.Clone();
             }
         }
 
@@ -517,7 +517,7 @@ namespace Geometry
             HTuple homMat2DToCali = null;
             HOperatorSet.HomMat2dIdentity(out homMat2DToCali);
             // 创建一个变量，使矩阵能变换到卡尺原始坐标系上后仿射到下一个坐标
-            HOperatorSet.VectorAngleToRigid(roiRect.points[0].Y, roiRect.points[0].X, roiRect.angle / (180 / Math.PI), roiRect.points[0].Y, roiRect.points[0].X, 0, out homMat2DToCali);
+            HOperatorSet.VectorAngleToRigid(roiRect.points[0].Y, roiRect.points[0].X, roiRect.angle, roiRect.points[0].Y, roiRect.points[0].X, 0, out homMat2DToCali);
             // 对灰度图进行放射变换
             HOperatorSet.AffineTransImage(InputImage, out imageAffine, homMat2DToCali, "bilinear", "true");
             // 对ROI检测框进行仿射变换到原始坐标
@@ -702,7 +702,10 @@ namespace Geometry
 
                 }
             }
-            ModelRegion.Dispose();
+            if (ModelRegion != null)
+            {
+                ModelRegion.Dispose();
+            }
             reducedImage.Dispose();
         }
         #endregion

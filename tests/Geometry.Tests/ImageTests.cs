@@ -103,6 +103,14 @@ namespace Geometry.Tests
                 for (int y = 0; y < 20; y++)
                     for (int x = 0; x < 40; x++) Assert.Equal(gray(x + 41, y + 31), bmp.GetPixel(x, y).R);
             }
+
+            // turned by 30° (in radians, as 创建模板 builds its ROIs) it is cut upright at its size,
+            // give or take the turned region's pixel edges
+            roi.angle = (float)ROIArithmetic.angleToRad(30);
+            halconArithmetic.CropImage(image, roi, out HObject turned);
+            HOperatorSet.GetImageSize(turned, out w, out h);
+            Assert.InRange(w.I, 39, 42);
+            Assert.InRange(h.I, 19, 22);
         }
 
         [Fact]

@@ -60,6 +60,21 @@ namespace Geometry.Tests
         }
 
         [Fact]
+        public void find_model_WithANonRectangleROI_SearchesTheWholeImageAndKeepsIt()
+        {
+            var par = new findModelParameter();
+            Assert.True(File<findModelParameter>.ReadFile(dir + "\\P" + 创建模板.modelFindFileName, ref par));
+            par.FindROI.ROIType = ROITypeEnum.POINT;
+            HOperatorSet.ReadShapeModel(dir + "\\P" + 创建模板.modelFileName, out HTuple model);
+            HObject image = ProductFixture.Draw(Path.Combine(dir, "test.bmp"), (400, 200, 30));
+
+            halconArithmetic.find_model(image, model, par, out HTuple row, out HTuple column, out HTuple angle, out HTuple score, (LorvoniaImageControl.ImageControl)null);
+
+            Assert.Equal(1, score.Length);
+            Assert.True(image.IsInitialized());
+        }
+
+        [Fact]
         public void ModelOriginAndAngleOffset_MoveTheReportedPointAndAngle()
         {
             // origin 10 rows down and 20 columns right of the reference point; angle offset 30°
