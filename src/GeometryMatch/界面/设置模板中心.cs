@@ -27,13 +27,12 @@ namespace GeometryMatch.界面
             this.centerGravity = centerGravity;
             imageControl1.SoureImage = Auxiliary.HObject2Bitmap(template);
             imageControl1.ImageZoomDisp();
-            HTuple r;
-            HTuple c;
-            HOperatorSet.GetShapeModelOrigin(modelID, out c, out r);
-            // HALCON returns the model origin as (row, column) and X is built from the row;
-            // SetShapeModelOrigin on close uses the same swapped order, so both sides must change
-            // together.
-            PointF point = new PointF((float)(centerGravity.X + r.D), (float)(centerGravity.Y + c.D));
+            HTuple row;
+            HTuple column;
+            HOperatorSet.GetShapeModelOrigin(modelID, out row, out column);
+            // The origin is an offset (row, column) from the centre of gravity: X takes the column,
+            // Y the row, as SetShapeModelOrigin on close stores it.
+            PointF point = new PointF((float)(centerGravity.X + column.D), (float)(centerGravity.Y + row.D));
             HOperatorSet.GetImageSize(template, out HTuple wi, out HTuple he);
             imageCenter = new PointF((float)(wi.D / 2d), (float)(he.D / 2d));
             // Rotates the marker about the image centre by the starting angle so it sits on the
@@ -69,7 +68,7 @@ namespace GeometryMatch.界面
                     ImageControl.ROIArithmetic.TransferCoordinate(pointF, ref pointF, imageCenter, imageCenter, ImageControl.ROIArithmetic.angleToRad(-angleOffset));
                     // The new origin is stored as an offset from the centre of gravity, mirroring
                     // the addition made in the constructor.
-                    HOperatorSet.SetShapeModelOrigin(modelID, (double)(pointF.Y - centerGravity.Y), (double)(pointF.X - centerGravity.X));
+                    HOperatorSet.SetShapeModelOrigin(modelID, pointF.Y - centerGravity.Y, pointF.X - centerGravity.X);
                     Auxiliary.PromptMessage("保存成功", false);
                     DialogResult = DialogResult.OK;
                 }
