@@ -281,12 +281,12 @@ namespace Geometry
             //加载参数
             loadParmSuccess = LoadParms(path, name);
 
-            inputFigure_findAngleStart.Value = (double)findModel.angleStart;
-            inputFigure_findAngleExtent.Value = (double)findModel.angleExtent;
-            inputFigure_findGreediness.Value = (double)findModel.greediness;
-            inputFigure_findMaxOverlap.Value = (double)findModel.maxOverlap;
-            inputFigure_findMinScore.Value = (double)findModel.minScore;
-            inputFigure_minContrast.Value = (double)findModel.minContrast;
+            inputFigure_findAngleStart.Value = findModel.angleStart;
+            inputFigure_findAngleExtent.Value = findModel.angleExtent;
+            inputFigure_findGreediness.Value = findModel.greediness;
+            inputFigure_findMaxOverlap.Value = findModel.maxOverlap;
+            inputFigure_findMinScore.Value = findModel.minScore;
+            inputFigure_minContrast.Value = findModel.minContrast;
 
             imageControl1.ClearAllObject();
             ROIRect roi = findModel.FindROI;
@@ -344,12 +344,12 @@ namespace Geometry
             // Builds every field from the controls, except the center of gravity and the angle
             // offset, which are copied from the current findModel because only the model-center
             // dialog sets them.
-            par.angleStart = (HTuple)inputFigure_findAngleStart.Value;
-            par.angleExtent = (HTuple)inputFigure_findAngleExtent.Value;
-            par.minScore = (HTuple)inputFigure_findMinScore.Value;
-            par.maxOverlap = (HTuple)inputFigure_findMaxOverlap.Value;
-            par.greediness = (HTuple)inputFigure_findGreediness.Value;
-            par.minContrast = (HTuple)inputFigure_minContrast.Value;
+            par.angleStart = inputFigure_findAngleStart.Value;
+            par.angleExtent = inputFigure_findAngleExtent.Value;
+            par.minScore = inputFigure_findMinScore.Value;
+            par.maxOverlap = inputFigure_findMaxOverlap.Value;
+            par.greediness = inputFigure_findGreediness.Value;
+            par.minContrast = inputFigure_minContrast.Value;
             // Assumes the first editable ROI on imageControl1 is the search rectangle; casting
             // fails if it is missing or of another type.
             par.FindROI = (ROIRect)imageControl1.EditROI[0];

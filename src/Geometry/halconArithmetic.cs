@@ -613,7 +613,7 @@ namespace Geometry
             }
             else
             {
-                numLevelsSearch = (HTuple)1;
+                numLevelsSearch = 1;
             }
             HOperatorSet.SetShapeModelParam(modelID, "min_contrast", findModelPar.minContrast);
             // Angles are given in degrees in the parameters and converted to radians. The subpixel

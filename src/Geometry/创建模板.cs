@@ -319,7 +319,7 @@ namespace Geometry
                 // Points are recorded only while the left button is held.
                 MousePoints.Add(imageControl3.GetCurrentImagePoint());
                 Color color = isAddRegion ? Color.Red : Color.Black;
-                imageControl3.DisPoints(MousePoints, color, PointConnectModeEnum.MeetUp, (float)trackBar_penWidth.Value);
+                imageControl3.DisPoints(MousePoints, color, PointConnectModeEnum.MeetUp, trackBar_penWidth.Value);
             }
         }
 
