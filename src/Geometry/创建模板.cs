@@ -26,7 +26,7 @@ namespace Geometry
         private HObject ho_ModelTrans = new HObject();
         private HTuple Result_row;
         private HTuple Result_col;
-        private HTuple Result_angle1;
+        private HTuple Result_angle;
         private HTuple Result_score;
         private string SavePath;
         private string productName;
@@ -224,8 +224,8 @@ namespace Geometry
                     // of the crop view.
                     ROIRect roir_model = imageControl2.EditROI[0] as ROIRect;
                     halconArithmetic.CropImage(soureImage, roir_model, out templateImage);
-                    HTuple rcount, ccount;
-                    HOperatorSet.GetImageSize(templateImage, out rcount, out ccount);
+                    HTuple width, height;
+                    HOperatorSet.GetImageSize(templateImage, out width, out height);
 
                     imageControl3.SoureImage = Auxiliary.HObject2Bitmap(templateImage);
                     imageControl3.ImageZoomDisp();
@@ -270,9 +270,8 @@ namespace Geometry
                         // are when auto-setup is declined.
                         this.CreatModel(templateImage, mask);
 
-                        // rcount holds the width and ccount the height. The line starts at the
-                        // template centre and runs 100 pixels along X.
-                        modelLineAngle = new ROILine(new PointF((float)(rcount.D / 2), (float)(ccount.D / 2)), new PointF((float)(rcount.D / 2) + 100, (float)(ccount.D / 2)), Color.Yellow);
+                        // The line starts at the template centre and runs 100 pixels along X.
+                        modelLineAngle = new ROILine(new PointF((float)(width.D / 2), (float)(height.D / 2)), new PointF((float)(width.D / 2) + 100, (float)(height.D / 2)), Color.Yellow);
                     }
 
                     iconButton_next.Enabled = true;
@@ -453,7 +452,7 @@ namespace Geometry
             modelPar.minSize = new HTuple((int)inputFigure_minSize.Value);
             modelPar.numLevels = new HTuple((int)inputFigure_NumLevels.Value);
 
-            HTuple row1, col1, col2, w, h;
+            HTuple area, row, column, w, h;
             HObject regionPoint = new HObject();
             HOperatorSet.GetImageSize(templateImage, out w, out h);
             // GetImageSize returned width and height into w and h, so the rectangle is (0,0) to
@@ -462,15 +461,13 @@ namespace Geometry
             // The centre of gravity is taken over the template minus the masked area. With an
             // empty mask it is the centre of the whole template.
             HOperatorSet.Difference(regiontemp, reduceRegion, out regiontemp);
-            // AreaCenter returns area, row and column in that order. Here row1 receives the area,
-            // col2 the row and col1 the column, so the PointF below is (column, row), which is (X,
-            // Y).
-            HOperatorSet.AreaCenter(regiontemp, out row1, out col2, out col1);
-            modelCenterOfGravity = new PointF((float)col1.D, (float)col2.D);
+            // The PointF below is (column, row), which is (X, Y).
+            HOperatorSet.AreaCenter(regiontemp, out area, out row, out column);
+            modelCenterOfGravity = new PointF((float)column.D, (float)row.D);
             halconArithmetic.GetProcessRegionImage(templateImage, reduceRegion, out regionPoint, true);
             // The centroid is passed as the reference point, so match results and the later origin
             // offset are both measured from it.
-            halconArithmetic.create_shape_model(regionPoint, col1, col2, out hv_ModelID, out ho_Model, out ho_ModelTrans, modelPar);
+            halconArithmetic.create_shape_model(regionPoint, column, row, out hv_ModelID, out ho_Model, out ho_ModelTrans, modelPar);
 
             imageControl3.SoureImage = Auxiliary.HObject2Bitmap(regionPoint);//获得按照参数区域
             imageControl3.ClearAllObject();
@@ -714,7 +711,7 @@ namespace Geometry
             GenerateFindModelParam(out par);
             DateTime t1 = Auxiliary.GetStartTime();
             imageControl4.ClearALLObjectExceptEditROI();
-            halconArithmetic.find_model(soureImage, hv_ModelID, par, out Result_row, out Result_col, out Result_angle1, out Result_score, imageControl4);
+            halconArithmetic.find_model(soureImage, hv_ModelID, par, out Result_row, out Result_col, out Result_angle, out Result_score, imageControl4);
             // The number of matches is the number of scores returned.
             string Result_num = Result_score.TupleLength().ToString();
             textBox_findTime.Text = Auxiliary.ComputingTime(t1, null);
