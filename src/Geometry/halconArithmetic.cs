@@ -203,13 +203,12 @@ namespace Geometry
         {
             HOperatorSet.GenEmptyObj(out HObject ConnectedRegions);
             HOperatorSet.GenEmptyObj(out HObject RegionFillUp);
-            HOperatorSet.GenEmptyObj(out HObject RegionDilation);
-            HOperatorSet.GenEmptyObj(out HObject RegionErosion);
+            HOperatorSet.GenEmptyObj(out HObject RegionOpening);
             HOperatorSet.GenEmptyObj(out HObject SelectedRegions);
             HOperatorSet.GenEmptyObj(out resultRegion);
 
 
-            HTuple usedThreshold = null, Row = null, Column = null;
+            HTuple areas = null, Row = null, Column = null;
             try
             {
 
@@ -217,23 +216,18 @@ namespace Geometry
                 HOperatorSet.Connection(region, out ConnectedRegions);
                 RegionFillUp.Dispose();
                 HOperatorSet.FillUp(ConnectedRegions, out RegionFillUp);
-                RegionDilation.Dispose();
+                RegionOpening.Dispose();
                 // An opening with radius 20 removes parts narrower than about 40 pixels before the
                 // largest blob is chosen, so thin spurs do not count toward its area.
-                HOperatorSet.OpeningCircle(RegionFillUp, out RegionDilation, 20);
-                RegionErosion.Dispose();
-                HOperatorSet.AreaCenter(RegionDilation, out usedThreshold, out Row, out Column);
+                HOperatorSet.OpeningCircle(RegionFillUp, out RegionOpening, 20);
+                HOperatorSet.AreaCenter(RegionOpening, out areas, out Row, out Column);
                 SelectedRegions.Dispose();
                 // Keeps only the region(s) whose area equals the largest area found. Ties keep all
-                // of them. usedThreshold holds areas here, not a threshold.
-                HOperatorSet.SelectShape(RegionDilation, out SelectedRegions, "area", "and", usedThreshold.TupleMax(), 99999999);
+                // of them.
+                HOperatorSet.SelectShape(RegionOpening, out SelectedRegions, "area", "and", areas.TupleMax(), 99999999);
                 // The result is the smallest enclosing circle of the largest opened region. If
                 // anything fails, resultRegion stays empty, not null.
                 HOperatorSet.ShapeTrans(SelectedRegions, out resultRegion, "outer_circle");
-
-                HTuple area, row1, column1;
-                HOperatorSet.AreaCenter( resultRegion, out area, out row1, out column1);
-                int i = resultRegion.CountObj();
             }
             catch
             {
@@ -241,8 +235,7 @@ namespace Geometry
             }
             ConnectedRegions.Dispose();
             RegionFillUp.Dispose();
-            RegionDilation.Dispose();
-            RegionErosion.Dispose();
+            RegionOpening.Dispose();
             SelectedRegions.Dispose();
 
         }
@@ -265,19 +258,19 @@ namespace Geometry
 
             HTuple MetrologyHandle = null;
             HTuple index = null;
-            HTuple measureParam1 = null;
-            HTuple measureParam2 = null;
+            HTuple width = null;
+            HTuple height = null;
             HTuple metrologyObjectResult = null;
             HTuple rows = null;
             HTuple cols = null;
-            HTuple msr_index = new HTuple(10);
-            HTuple msr_sigma = new HTuple(5);
-            HOperatorSet.GetImageSize(image, out measureParam1, out measureParam2);
+            HTuple measureLength1 = new HTuple(10);
+            HTuple measureLength2 = new HTuple(5);
+            HOperatorSet.GetImageSize(image, out width, out height);
             HOperatorSet.CreateMetrologyModel(out MetrologyHandle);
-            HOperatorSet.SetMetrologyModelImageSize(MetrologyHandle, measureParam1, measureParam2);
+            HOperatorSet.SetMetrologyModelImageSize(MetrologyHandle, width, height);
             // The circle is given as (row, column) = (Y, X). The measure half-lengths are 10 and
             // 5, sigma is 0.5, and the threshold comes from the parameters.
-            HOperatorSet.AddMetrologyObjectCircleMeasure(MetrologyHandle, mearsurePar.measureCenterY, mearsurePar.measureCenterX, mearsurePar.measureRadiu, msr_index, msr_sigma, 0.5, mearsurePar.MeasureThreshold, new HTuple(), new HTuple(), out index); ;
+            HOperatorSet.AddMetrologyObjectCircleMeasure(MetrologyHandle, mearsurePar.measureCenterY, mearsurePar.measureCenterX, mearsurePar.measureRadiu, measureLength1, measureLength2, 0.5, mearsurePar.MeasureThreshold, new HTuple(), new HTuple(), out index); ;
             SetMetrologyObjectParam(MetrologyHandle, mearsurePar.MeasureEdgePointSelect, mearsurePar.MeasureTransition, mearsurePar.MinScore);
             HOperatorSet.ApplyMetrologyModel(image, MetrologyHandle);
             HOperatorSet.GetMetrologyObjectResult(MetrologyHandle, index, "all", "result_type", "all_param", out metrologyObjectResult);
@@ -512,7 +505,6 @@ namespace Geometry
             HOperatorSet.GenEmptyObj(out HObject regionAffine);
             HOperatorSet.GenEmptyObj(out HObject regionTrans);
             HOperatorSet.GenEmptyObj(out HObject imageCropRotate);
-            HOperatorSet.GenEmptyObj(out HObject ho_ImageReduced);
             generateROIRegion(roiRect, out caliperRectangle);
             HTuple homMat2DToCali = null;
             HOperatorSet.HomMat2dIdentity(out homMat2DToCali);
@@ -533,7 +525,6 @@ namespace Geometry
             imageAffine.Dispose();
             regionAffine.Dispose();
             regionTrans.Dispose();
-            ho_ImageReduced.Dispose();
             imageCropRotate.Dispose();
 
         }
@@ -629,10 +620,10 @@ namespace Geometry
                     // Translates to the match position, then rotates about that same point. Model
                     // contours at the origin therefore land rotated in place at the found
                     // location.
-                    HOperatorSet.HomMat2dTranslate(hv_HomMat2D, row.TupleSelect(i), column.TupleSelect(i), out HTuple hv_RowTrans);
-                    HOperatorSet.HomMat2dRotate(hv_RowTrans, angle.TupleSelect(i), row.TupleSelect(i), column.TupleSelect(i), out hv_HomMat2DRotate);
-                    HOperatorSet.AffineTransContourXld(ho_ModelTrans, out HObject ho_DrawingObjectTransRect, hv_HomMat2DRotate);
-                    ModelTrans.Add(ho_DrawingObjectTransRect);
+                    HOperatorSet.HomMat2dTranslate(hv_HomMat2D, row.TupleSelect(i), column.TupleSelect(i), out HTuple hv_HomMat2DTranslate);
+                    HOperatorSet.HomMat2dRotate(hv_HomMat2DTranslate, angle.TupleSelect(i), row.TupleSelect(i), column.TupleSelect(i), out hv_HomMat2DRotate);
+                    HOperatorSet.AffineTransContourXld(ho_ModelTrans, out HObject ho_ContoursTrans, hv_HomMat2DRotate);
+                    ModelTrans.Add(ho_ContoursTrans);
                 }
             }
             else
@@ -842,15 +833,14 @@ namespace Geometry
 
         public static void ImagePointToMechanical(HTuple x, HTuple y, HTuple mat, out double mechanicalX, out double mechanicalY,PointF offset)
         {
-            // The operator's outputs are named newRows/newCols here, but they are the transformed
-            // x and y, because mat was built from (cols, rows) pairs in
-            // ComputeTransformationMatrix. The x result gets offset.X added; the y result has
+            // mat was built from (cols, rows) pairs in ComputeTransformationMatrix, so the outputs
+            // are the transformed x and y. The x result gets offset.X added; the y result has
             // offset.Y subtracted.
-            HOperatorSet.AffineTransPoint2d(mat,x, y,out HTuple newRows, out HTuple newCols);
+            HOperatorSet.AffineTransPoint2d(mat,x, y,out HTuple newX, out HTuple newY);
             // Example: a transformed point (100, 50) with offset (2, 3) gives mechanical (102,
             // 47).
-            mechanicalX = newRows.D+ offset.X;
-            mechanicalY = newCols.D- offset.Y;
+            mechanicalX = newX.D+ offset.X;
+            mechanicalY = newY.D- offset.Y;
         }
 
         /// <summary>
@@ -864,8 +854,8 @@ namespace Geometry
         {
             // Same mapping as the HTuple overload. The y offset is subtracted, matching that
             // overload's sign convention.
-            HOperatorSet.AffineTransPoint2d(mat,point.X, point.Y,out HTuple newRows, out HTuple newCols);
-            result = new PointF((float)(newRows.D+offset.X), (float)(newCols.D-offset.Y));
+            HOperatorSet.AffineTransPoint2d(mat,point.X, point.Y,out HTuple newX, out HTuple newY);
+            result = new PointF((float)(newX.D+offset.X), (float)(newY.D-offset.Y));
         }
 
         public static void MirrorImage(HObject soureImage, out HObject resultImage)
@@ -881,10 +871,10 @@ namespace Geometry
         /// <param name="regionResult">筛选结果</param>
         public static void RemoveBoundray(HObject soureRegion, HObject boundaryRegion, out HObject regionResult)
         {
-            HObject sourceNotboundary = new HObject();
+            HObject innerBoundary = new HObject();
             // Only the inner one-pixel border of boundaryRegion is used. A region lying fully
             // inside boundaryRegion, without touching its edge, is kept.
-            HOperatorSet.Boundary(boundaryRegion,out sourceNotboundary, "inner");
+            HOperatorSet.Boundary(boundaryRegion,out innerBoundary, "inner");
             HObject signRegion = new HObject();
             HObject intersectionRegion = new HObject();
             HTuple area, row, col;
@@ -893,7 +883,7 @@ namespace Geometry
             for (int i = soureRegion.CountObj(); i >= 1; i--)
             {
                 HOperatorSet.SelectObj(soureRegion, out signRegion, i);
-                HOperatorSet.Intersection(sourceNotboundary, signRegion, out intersectionRegion);
+                HOperatorSet.Intersection(innerBoundary, signRegion, out intersectionRegion);
                 HOperatorSet.AreaCenter(intersectionRegion, out area, out row, out col);
                 // Any overlap with the border, even a single pixel, removes that region.
                 if (area > 0)
@@ -902,7 +892,7 @@ namespace Geometry
                 }
             }
             regionResult = soureRegion;
-            sourceNotboundary.Dispose();
+            innerBoundary.Dispose();
             signRegion.Dispose();
             intersectionRegion.Dispose();
         }
