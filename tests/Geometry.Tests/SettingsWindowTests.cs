@@ -14,8 +14,8 @@ using Xunit;
 namespace Geometry.Tests
 {
     /// <summary>
-    /// The settings window as a host opens it on a saved product (J2), a drag of its search ROI
-    /// (J4) and its Save (J5).
+    /// The settings window as a host opens it on a saved product, a drag of its search ROI
+    /// and its Save.
     /// </summary>
     public class SettingsWindowTests : IDisposable
     {

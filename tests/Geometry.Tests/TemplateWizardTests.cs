@@ -10,7 +10,7 @@ using Xunit;
 namespace Geometry.Tests
 {
     /// <summary>
-    /// The 创建模板 wizard (J6) as the settings window opens it on the current image.
+    /// The 创建模板 wizard as the settings window opens it on the current image.
     /// </summary>
     public class TemplateWizardTests : IDisposable
     {
